@@ -1,0 +1,129 @@
+using IXVEVO.Valvara.AutoOverclockingModule.Models;
+using IXVEVO.Valvara.AutoOverclockingModule.Views;
+using IXVEVO.Valvara.Core.Analytics;
+using IXVEVO.Valvara.Core.Common;
+using IXVEVO.Valvara.Core.Common.IntelSDK.Models;
+using IXVEVO.Valvara.Core.Model.Device.Models;
+using IXVEVO.Valvara.Core.Common.Utilities;
+using Prism.Ioc;
+using Prism.Modularity;
+using Prism.Regions;
+using System.Linq;
+
+namespace IXVEVO.Valvara.AutoOverclockingModule
+{
+    /// <summary>
+    /// Chooses at start-up between the undervolting screens and the overclocking screens. The
+    /// preset screen is registered in both cases.
+    /// </summary>
+    public class AutoOverclockingModule : IModule
+    {
+        public void OnInitialized(IContainerProvider containerProvider)
+        {
+            var feature = string.Empty;
+            var analyticFeature = string.Empty;
+
+            var RegionManager = containerProvider.Resolve<IRegionManager>();
+
+            // Views added here take their class name as view name, so they can be found by that
+            // name later.
+            var region = RegionManager.Regions["EntireRegion"];
+            if (region != null)
+            {
+                region.Add(new AutoOverclockingConfirmOCControl(), nameof(AutoOverclockingConfirmOCControl));
+                region.Add(new AutoOverclockingRunningOCControl(), nameof(AutoOverclockingRunningOCControl));
+                region.Add(new AutoOverclockingCreatePreset(), nameof(AutoOverclockingCreatePreset));
+            }
+
+            // Only the undervolting branch reads this value.
+            var mViewAvalible = GetOCUVViewInModule();
+            // Without the CoolerBooster chipset the module shows undervolting screens; with it,
+            // overclocking screens.
+            if (!DeviceModel.Instance.IsOverclockingChipsetAvailable(Core.Common.Models.ChipsetType.CoolerBooster))
+            {
+                RegionManager.RegisterViewWithRegion("FeatureRegion", typeof(AutoUnderVoltageControl));
+
+                if (mViewAvalible == OCUVGUIView.UVWithoutVBS_Customer || mViewAvalible == OCUVGUIView.UVWithoutVBS_Technology)
+                    RegionManager.RegisterViewWithRegion("OCMainContentRegion", typeof(AutoUnderVoltageMainControl));
+                else if (mViewAvalible == OCUVGUIView.UVWithVBS_Technology)
+                    RegionManager.RegisterViewWithRegion("OCMainContentRegion", typeof(AutoUnderVoltageMainBIOSControl));
+
+                if (region != null)
+                {
+                    // Only UVWithoutVBS_Technology gets the plain test mask. The Customer and VBS
+                    // views both get the BIOS mask.
+                    if (mViewAvalible == OCUVGUIView.UVWithoutVBS_Technology)
+                        region.Add(new UnderVoltageTestMask(), nameof(UnderVoltageTestMask));
+                    else
+                        region.Add(new UnderVoltageTestMaskBIOS(), nameof(UnderVoltageTestMaskBIOS));
+                }
+
+                // The log and analytics use different names for the same feature.
+                feature = "Undervolting";
+                analyticFeature = "Intelligent_Undervolting";
+            }
+            else
+            {
+                if (region != null)
+                {
+                    region.Add(new AutoOverclockingTutorialControl(), nameof(AutoOverclockingTutorialControl));
+                    region.Add(new AutoOverclockingRunBenchmarkFirst(), nameof(AutoOverclockingRunBenchmarkFirst));
+                    region.Add(new AutoOverclockingBenchmarkProgress(), nameof(AutoOverclockingBenchmarkProgress));
+                }
+
+                RegionManager.RegisterViewWithRegion("FeatureRegion", typeof(AutoOverclockingControl));
+                RegionManager.RegisterViewWithRegion("FeatureRegion", typeof(AutoOverclockingGettingStartControl));
+
+                RegionManager.RegisterViewWithRegion("SettingInfoRegion", typeof(CPUCustomControl));
+                RegionManager.RegisterViewWithRegion("SettingInfoRegion", typeof(CPUInfoControl));
+
+                RegionManager.RegisterViewWithRegion("OCMainContentRegion", typeof(AutoOverclockingCpuControl));
+                RegionManager.RegisterViewWithRegion("OCMainContentRegion", typeof(AutoOverclockingMemoryControl));
+
+                analyticFeature = "Intelligent_OC";
+                // Logs the class name, AutoOverclockingModule, rather than a feature word.
+                feature = this.GetType().Name;
+            }
+            RegionManager.RegisterViewWithRegion("OCMainContentRegion", typeof(AutoOverclockingPresetControl));
+
+            // Both branches assign these strings, so neither is empty here.
+            Analytics.AddToLoadedModules(analyticFeature);
+            VSAppCenterLogger.Instance.SendEvent(eventTypeString: "UIActivityEvent", Source: "Module initialized: " + feature);
+        }
+
+        public void RegisterTypes(IContainerRegistry containerRegistry)
+        {
+            // Every view that resolves this interface shares one model instance.
+            containerRegistry.RegisterSingleton<IAutoOverclockingControlModel, AutoOverclockingControlModel>();
+        }
+        /// <summary>
+        /// Starts from UVWithoutVBS_Customer. UAS gives the Technology view, or the VBS view when
+        /// VBS is enabled. MSS then forces the VBS view regardless. For example, UAS present, VBS
+        /// off and MSS present gives UVWithVBS_Technology.
+        /// </summary>
+        private OCUVGUIView GetOCUVViewInModule()
+        {
+            var mView = OCUVGUIView.UVWithoutVBS_Customer;
+
+            SSIDInfo ssidInfo = DeviceModel.ValvaraPlatform.ProductNum.FirstOrDefault(x => x.SSID.Equals(DeviceModel.ThisSystemID));
+            // A feature counts if either this system's SSID entry or the platform-wide list names
+            // it.
+            if ((ssidInfo.PlugAbleFeatures != null && ssidInfo.PlugAbleFeatures.Contains(DeviceEnums.DeviceFeature.UAS.ToString()))
+                || DeviceModel.ValvaraPlatform.Feature.Contains(DeviceEnums.DeviceFeature.UAS.ToString()))
+            {
+                mView = OCUVGUIView.UVWithoutVBS_Technology;
+                if (UtilitySingleton.Instance.IsVBSEnable)
+                    mView = OCUVGUIView.UVWithVBS_Technology;
+            }
+
+            // This check runs after UAS, so MSS overrides its result.
+            if ((ssidInfo.PlugAbleFeatures != null && ssidInfo.PlugAbleFeatures.Contains(DeviceEnums.DeviceFeature.MSS.ToString()))
+                || DeviceModel.ValvaraPlatform.Feature.Contains(DeviceEnums.DeviceFeature.MSS.ToString()))
+            {
+                mView = OCUVGUIView.UVWithVBS_Technology;
+            }
+
+            return mView;
+        }
+    }
+}
