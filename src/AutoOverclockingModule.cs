@@ -50,12 +50,13 @@ namespace IXVEVO.Valvara.AutoOverclockingModule
 
                 if (region != null)
                 {
-                    // Only UVWithoutVBS_Technology gets the plain test mask. The Customer and VBS
-                    // views both get the BIOS mask.
-                    if (mViewAvalible == OCUVGUIView.UVWithoutVBS_Technology)
-                        region.Add(new UnderVoltageTestMask(), nameof(UnderVoltageTestMask));
-                    else
+                    // Each view gets the test mask that its main control opens: the VBS view, whose
+                    // main control is the BIOS one, gets the BIOS mask; the Customer and Technology
+                    // views get the plain mask.
+                    if (mViewAvalible == OCUVGUIView.UVWithVBS_Technology)
                         region.Add(new UnderVoltageTestMaskBIOS(), nameof(UnderVoltageTestMaskBIOS));
+                    else
+                        region.Add(new UnderVoltageTestMask(), nameof(UnderVoltageTestMask));
                 }
 
                 // The log and analytics use different names for the same feature.

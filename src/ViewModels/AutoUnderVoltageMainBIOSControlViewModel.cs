@@ -31,6 +31,11 @@ namespace IXVEVO.Valvara.AutoOverclockingModule.ViewModels
             };
         }
 
+        /// <summary>
+        /// Gets the firmware test mask, which covers this control while it tests.
+        /// </summary>
+        protected override string TestMaskName => "UnderVoltageTestMaskBIOS";
+
         protected override void OnWhatIsUndervoltingClick(string obj)
         {
             WhatisUVHeader.MenuVisibility = true;
@@ -68,8 +73,9 @@ namespace IXVEVO.Valvara.AutoOverclockingModule.ViewModels
             set {
                 var currentProfile = _model.GetCurrentProfile();
                 // Only an on-to-off change while the profile's core voltage is nonzero asks for
-                // confirmation. In that case the field is left unchanged until the dialog answers.
-                // Turning on, or turning off when the voltage is zero, is applied directly.
+                // confirmation. The toggle goes off while the dialog asks, and its answer puts it
+                // back on or leaves it off. Turning on, or turning off when the voltage is zero,
+                // asks nothing.
                 if (_isUndervoltingEnable && value == !_isUndervoltingEnable && currentProfile.CoreVoltage != 0)
                 {
                     NavigationParameters bp = new NavigationParameters();
@@ -82,8 +88,6 @@ namespace IXVEVO.Valvara.AutoOverclockingModule.ViewModels
                     bp.Add(value.ToString(), 0);
 
                     _regionManager.RequestNavigate("EntireRegion", "AutoOverclockingConfirmOCControl", bp);
-
-                    return;
                 }
 
                 SetProperty(ref _isUndervoltingEnable, value);
