@@ -9,17 +9,26 @@ namespace IXVEVO.Valvara.AutoOverclockingModule.Tests
         [Fact]
         public void GetValue_GivesWhatTheProfileKeyHolds()
         {
-            const string key = @"SOFTWARE\IXVEVO\VALVARA Ally\PerformanceControl";
-            using (var profile = Registry.CurrentUser.CreateSubKey(key))
+            using (var profile = Registry.CurrentUser.CreateSubKey(@"SOFTWARE\IXVEVO\VALVARA Ally\PerformanceControl"))
             {
-                profile.SetValue("Mode", 2, RegistryValueKind.DWord);
+                var before = profile.GetValue("Mode");
+                try
+                {
+                    profile.SetValue("Mode", 2, RegistryValueKind.DWord);
+
+                    var storage = ProfileService.ProfileFactory.CreateProfileStorage("PerformanceControl", null);
+
+                    Assert.Equal(2, storage.GetValue("Mode"));
+                    Assert.Null(storage.GetValue("NoSuchValue"));
+                }
+                finally
+                {
+                    if (before == null)
+                        profile.DeleteValue("Mode", false);
+                    else
+                        profile.SetValue("Mode", before);
+                }
             }
-
-            var storage = ProfileService.ProfileFactory.CreateProfileStorage("PerformanceControl", null);
-
-            Assert.Equal(2, storage.GetValue("Mode"));
-            Assert.Null(storage.GetValue("NoSuchValue"));
-            Registry.CurrentUser.DeleteSubKeyTree(key, false);
         }
     }
 }

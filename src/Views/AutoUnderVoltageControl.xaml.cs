@@ -16,7 +16,6 @@ namespace IXVEVO.Valvara.AutoOverclockingModule.Views
         {
             InitializeComponent();
             DataContext = viewModel;
-            titleTextBlock.Text = Properties.Resources.Text_Undervolting_Title;
             loadingTextBlock.Text = Properties.Resources.Text_Undervolting_Loading;
             sanityTextBlock.Text = Properties.Resources.Text_Undervolting_Sanity;
             outdatedTextBlock.Text = Properties.Resources.Text_Undervolting_BIOS_Outdated;

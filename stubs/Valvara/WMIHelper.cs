@@ -33,7 +33,7 @@ namespace Hp.Bridge.Client.SDKs.WMISDK
             return Task.FromResult(new JObject
             {
                 ["returnCode"] = returnCode,
-                ["returnData"] = new JArray(data),
+                ["returnData"] = data,
             });
         }
     }
