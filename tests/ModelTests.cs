@@ -16,27 +16,15 @@ namespace IXVEVO.Valvara.AutoOverclockingModule.Tests
         [Fact]
         public async Task SetUndervoltingToHW_StoresTheOffsetInVoltsAsTheCurrentProfile()
         {
-            using (var profile = Registry.CurrentUser.CreateSubKey(ProfileKey))
+            using (new RegistryValueScope(Registry.CurrentUser, ProfileKey, "CoreVoltage", null, RegistryValueKind.String))
             {
-                var before = profile.GetValue("CoreVoltage");
-                try
-                {
-                    profile.DeleteValue("CoreVoltage", false);
-                    var model = new AutoOverclockingControlModel();
-                    Assert.Equal(0, model.GetCurrentProfile().CoreVoltage);
+                var model = new AutoOverclockingControlModel();
+                Assert.Equal(0, model.GetCurrentProfile().CoreVoltage);
 
-                    Assert.True(await model.SetUndervoltingToHW(-50));
+                Assert.True(await model.SetUndervoltingToHW(-50));
 
-                    Assert.Equal(-0.05, model.GetCurrentProfile().CoreVoltage, 6);
-                    Assert.Equal(-0.05, new AutoOverclockingControlModel().GetCurrentProfile().CoreVoltage, 6);
-                }
-                finally
-                {
-                    if (before == null)
-                        profile.DeleteValue("CoreVoltage", false);
-                    else
-                        profile.SetValue("CoreVoltage", before);
-                }
+                Assert.Equal(-0.05, model.GetCurrentProfile().CoreVoltage, 6);
+                Assert.Equal(-0.05, new AutoOverclockingControlModel().GetCurrentProfile().CoreVoltage, 6);
             }
         }
 

@@ -9,25 +9,12 @@ namespace IXVEVO.Valvara.AutoOverclockingModule.Tests
         [Fact]
         public void GetValue_GivesWhatTheProfileKeyHolds()
         {
-            using (var profile = Registry.CurrentUser.CreateSubKey(@"SOFTWARE\IXVEVO\VALVARA Ally\PerformanceControl"))
+            using (new RegistryValueScope(Registry.CurrentUser, @"SOFTWARE\IXVEVO\VALVARA Ally\PerformanceControl", "Mode", 2, RegistryValueKind.DWord))
             {
-                var before = profile.GetValue("Mode");
-                try
-                {
-                    profile.SetValue("Mode", 2, RegistryValueKind.DWord);
+                var storage = ProfileService.ProfileFactory.CreateProfileStorage("PerformanceControl", null);
 
-                    var storage = ProfileService.ProfileFactory.CreateProfileStorage("PerformanceControl", null);
-
-                    Assert.Equal(2, storage.GetValue("Mode"));
-                    Assert.Null(storage.GetValue("NoSuchValue"));
-                }
-                finally
-                {
-                    if (before == null)
-                        profile.DeleteValue("Mode", false);
-                    else
-                        profile.SetValue("Mode", before);
-                }
+                Assert.Equal(2, storage.GetValue("Mode"));
+                Assert.Null(storage.GetValue("NoSuchValue"));
             }
         }
     }

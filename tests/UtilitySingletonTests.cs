@@ -9,25 +9,12 @@ namespace IXVEVO.Valvara.AutoOverclockingModule.Tests
         [Fact]
         public void IsVBSEnable_FollowsTheDeviceGuardKey()
         {
-            const string name = "EnableVirtualizationBasedSecurity";
-            using (var deviceGuard = Registry.LocalMachine.CreateSubKey(@"SYSTEM\CurrentControlSet\Control\DeviceGuard"))
+            using (var deviceGuard = new RegistryValueScope(Registry.LocalMachine, @"SYSTEM\CurrentControlSet\Control\DeviceGuard", "EnableVirtualizationBasedSecurity", 1, RegistryValueKind.DWord))
             {
-                var before = deviceGuard.GetValue(name);
-                try
-                {
-                    deviceGuard.SetValue(name, 1, RegistryValueKind.DWord);
-                    Assert.True(UtilitySingleton.Instance.IsVBSEnable);
+                Assert.True(UtilitySingleton.Instance.IsVBSEnable);
 
-                    deviceGuard.SetValue(name, 0, RegistryValueKind.DWord);
-                    Assert.False(UtilitySingleton.Instance.IsVBSEnable);
-                }
-                finally
-                {
-                    if (before == null)
-                        deviceGuard.DeleteValue(name, false);
-                    else
-                        deviceGuard.SetValue(name, before, RegistryValueKind.DWord);
-                }
+                deviceGuard.Set(0, RegistryValueKind.DWord);
+                Assert.False(UtilitySingleton.Instance.IsVBSEnable);
             }
         }
     }
