@@ -12,13 +12,13 @@ namespace IXVEVO.Valvara.Core.Common.IntelSDK
     public class IntelOCDriver
     {
         /// <summary>The CPU temperature monitor, in °C.</summary>
-        public const uint TemperatureMonitor = 0xA1000001;
+        private const uint TemperatureMonitor = 0xA1000001;
 
         /// <summary>The core voltage monitor, in V.</summary>
-        public const uint VoltageMonitor = 0xA5000004;
+        private const uint VoltageMonitor = 0xA5000004;
 
         /// <summary>The CPU frequency monitor, in GHz.</summary>
-        public const uint FrequencyMonitor = 5;
+        private const uint FrequencyMonitor = 5;
 
         private readonly object _sync = new object();
         private decimal _offsetMillivolts;

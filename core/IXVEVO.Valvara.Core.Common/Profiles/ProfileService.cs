@@ -11,7 +11,7 @@ namespace IXVEVO.Valvara.Features.Services.Profiles.Common
         /// <summary>
         /// The root of the profiles under the current user.
         /// </summary>
-        public const string RootKey = @"SOFTWARE\IXVEVO\VALVARA Ally";
+        private const string RootKey = @"SOFTWARE\IXVEVO\VALVARA Ally";
 
         /// <summary>
         /// Opens profile storages.

@@ -48,15 +48,6 @@ namespace Prism.Ioc
         private readonly Dictionary<Type, Type> _singletons = new Dictionary<Type, Type>();
         private readonly Dictionary<Type, object> _instances = new Dictionary<Type, object>();
 
-        /// <summary>
-        /// Registers the container itself, so a constructor may ask for it.
-        /// </summary>
-        public PrismContainer()
-        {
-            _instances[typeof(IContainerProvider)] = this;
-            _instances[typeof(IContainerRegistry)] = this;
-        }
-
         /// <inheritdoc/>
         public IContainerRegistry RegisterSingleton<TFrom, TTo>() where TTo : TFrom
         {
