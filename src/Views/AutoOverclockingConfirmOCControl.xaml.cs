@@ -35,7 +35,7 @@ namespace IXVEVO.Valvara.AutoOverclockingModule.Views
         /// </summary>
         public void OnNavigatedTo(NavigationContext navigationContext)
         {
-            _answer.Read(navigationContext);
+            _answer.OnNavigatedTo(navigationContext);
             customTextBlock.Text = Properties.Resources.ResourceManager.GetString("Text_Confirm_" + navigationContext.Parameters[nameof(AutoOverclockingConfirmOCControl)]);
         }
 

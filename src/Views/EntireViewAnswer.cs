@@ -6,9 +6,10 @@ namespace IXVEVO.Valvara.AutoOverclockingModule.Views
 
     /// <summary>
     /// What a view in EntireRegion keeps from the navigation to it: the parameter that it answers
-    /// through and the region that it closes itself in.
+    /// through and the region that it closes itself in. A view that needs nothing more on
+    /// navigation takes it as its data context.
     /// </summary>
-    internal class EntireViewAnswer
+    internal class EntireViewAnswer : INavigationAware
     {
         private readonly object _view;
         private EntireViewParameter _parameter;
@@ -22,13 +23,24 @@ namespace IXVEVO.Valvara.AutoOverclockingModule.Views
             _view = view;
         }
 
+        /// <inheritdoc/>
+        public bool IsNavigationTarget(NavigationContext navigationContext)
+        {
+            return true;
+        }
+
         /// <summary>
         /// Keeps the <see cref="EntireViewParameter"/> under "CallbackParameter" and the region.
         /// </summary>
-        public void Read(NavigationContext navigationContext)
+        public void OnNavigatedTo(NavigationContext navigationContext)
         {
             _parameter = navigationContext.Parameters["CallbackParameter"] as EntireViewParameter;
             _region = navigationContext.Region;
+        }
+
+        /// <inheritdoc/>
+        public void OnNavigatedFrom(NavigationContext navigationContext)
+        {
         }
 
         /// <summary>

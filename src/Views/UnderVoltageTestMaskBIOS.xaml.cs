@@ -1,5 +1,4 @@
 using IXVEVO.Valvara.AutoOverclockingModule.Enums;
-using Prism.Regions;
 using System.Windows;
 using System.Windows.Controls;
 
@@ -8,37 +7,21 @@ namespace IXVEVO.Valvara.AutoOverclockingModule.Views
     /// <summary>
     /// Interaction logic for UnderVoltageTestMaskBIOS.xaml
     /// </summary>
-    public partial class UnderVoltageTestMaskBIOS : UserControl, INavigationAware
+    public partial class UnderVoltageTestMaskBIOS : UserControl
     {
         private readonly EntireViewAnswer _answer;
 
         /// <summary>
         /// The cover over the firmware undervolting control while its test runs, added by name to
-        /// EntireRegion; Stop answers CANCEL.
+        /// EntireRegion; its data context keeps what the navigation hands it, and Stop answers CANCEL.
         /// </summary>
         public UnderVoltageTestMaskBIOS()
         {
             InitializeComponent();
             _answer = new EntireViewAnswer(this);
+            DataContext = _answer;
             messageTextBlock.Text = Properties.Resources.Text_Undervolting_Test_Running;
             stopButton.Content = Properties.Resources.Text_Stop;
-        }
-
-        /// <inheritdoc/>
-        public bool IsNavigationTarget(NavigationContext navigationContext)
-        {
-            return true;
-        }
-
-        /// <inheritdoc/>
-        public void OnNavigatedTo(NavigationContext navigationContext)
-        {
-            _answer.Read(navigationContext);
-        }
-
-        /// <inheritdoc/>
-        public void OnNavigatedFrom(NavigationContext navigationContext)
-        {
         }
 
         private void OnStopClick(object sender, RoutedEventArgs e)
