@@ -1,4 +1,5 @@
 using IXVEVO.Valvara.AutoOverclockingModule.ViewModels;
+using System.ComponentModel;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
@@ -14,7 +15,8 @@ namespace IXVEVO.Valvara.AutoOverclockingModule.Views
 
         /// <summary>
         /// The live values, test progress, history and results, shown by the main undervolting
-        /// controls; the monitor samples while this view is loaded.
+        /// controls; the monitor samples while this view is loaded, and starts again when it ends
+        /// after the view came back before the cancel took effect.
         /// </summary>
         public UnderVoltageInfoControl(UnderVoltageInfoControlViewModel viewModel)
         {
@@ -22,12 +24,19 @@ namespace IXVEVO.Valvara.AutoOverclockingModule.Views
             _viewModel = viewModel;
             DataContext = viewModel;
             historyTextBlock.Text = Properties.Resources.Text_Undervolting_History;
+            viewModel.MonitorWorker.RunWorkerCompleted += OnMonitorCompleted;
         }
 
         private void OnLoaded(object sender, RoutedEventArgs e)
         {
             if (!_viewModel.MonitorWorker.IsBusy)
                 _viewModel.MonitorWorker.RunWorkerAsync();
+        }
+
+        private void OnMonitorCompleted(object sender, RunWorkerCompletedEventArgs e)
+        {
+            if (IsLoaded)
+                OnLoaded(sender, null);
         }
 
         private void OnUnloaded(object sender, RoutedEventArgs e)
