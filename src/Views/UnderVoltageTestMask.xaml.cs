@@ -12,7 +12,7 @@ namespace IXVEVO.Valvara.AutoOverclockingModule.Views
         private readonly EntireViewAnswer _answer;
 
         /// <summary>
-        /// The cover over the plain undervolting control while its test runs, added by name to
+        /// The cover over the undervolting control while its test runs, added by name to
         /// EntireRegion; its data context keeps what the navigation hands it, and Stop answers CANCEL.
         /// </summary>
         public UnderVoltageTestMask()

@@ -1,32 +1,10 @@
-using IXVEVO.Valvara.AutoOverclockingModule.Enums;
-using System.Windows;
-using System.Windows.Controls;
-
 namespace IXVEVO.Valvara.AutoOverclockingModule.Views
 {
     /// <summary>
-    /// Interaction logic for UnderVoltageTestMaskBIOS.xaml
+    /// The cover over the firmware undervolting control while its test runs: the plain mask under
+    /// the name that the firmware control navigates to.
     /// </summary>
-    public partial class UnderVoltageTestMaskBIOS : UserControl
+    public class UnderVoltageTestMaskBIOS : UnderVoltageTestMask
     {
-        private readonly EntireViewAnswer _answer;
-
-        /// <summary>
-        /// The cover over the firmware undervolting control while its test runs, added by name to
-        /// EntireRegion; its data context keeps what the navigation hands it, and Stop answers CANCEL.
-        /// </summary>
-        public UnderVoltageTestMaskBIOS()
-        {
-            InitializeComponent();
-            _answer = new EntireViewAnswer(this);
-            DataContext = _answer;
-            messageTextBlock.Text = Properties.Resources.Text_Undervolting_Test_Running;
-            stopButton.Content = Properties.Resources.Text_Stop;
-        }
-
-        private void OnStopClick(object sender, RoutedEventArgs e)
-        {
-            _answer.Answer(ButtonActions.CANCEL);
-        }
     }
 }
