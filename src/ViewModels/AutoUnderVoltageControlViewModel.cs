@@ -445,6 +445,9 @@ namespace IXVEVO.Valvara.AutoOverclockingModule.ViewModels
 
             var pageName = "Undervolting";
             BIOSCheckState BIOSState = GetBIOSState();
+            // Each visit shows only the panel of this visit's state.
+            IsBIOSNotReady = false;
+            IsWMINotReady = false;
             switch (BIOSState)
             {
                 case BIOSCheckState.WMINotReady:

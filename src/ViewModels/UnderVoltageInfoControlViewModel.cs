@@ -64,7 +64,7 @@ namespace IXVEVO.Valvara.AutoOverclockingModule.ViewModels
         private const uint CPUCoreVoltage = 0xA5000004;
         private const uint CPUFrequency = 5;
 
-        private const string DateTimeFormat = "yyyyMMddhhmmss";
+        private const string DateTimeFormat = "yyyyMMddHHmmss";
         private const string REG_KEY_TEST_DATA = "TestData";
 
         /// <summary>
@@ -837,7 +837,7 @@ namespace IXVEVO.Valvara.AutoOverclockingModule.ViewModels
             // _testConfigData. Each stage is measured over a window of stabilizationTime samples
             // that starts skipTime samples into that stage. The windows start at sample 35 (one
             // core, default), 95 (one core, custom), 155 (all cores, default) and 215 (all cores,
-            // custom).
+            // custom), so the last window needs 230 samples.
             int stabilizationTime = 15;
             int skipTime = 35;
             int iteration = 60;
@@ -847,7 +847,7 @@ namespace IXVEVO.Valvara.AutoOverclockingModule.ViewModels
                 this.LogInfo(" GetAvgDataFromTestConfigData _testConfigData Null");
                 return false;
             }
-            else if (_testConfigData.Count < 180)
+            else if (_testConfigData.Count < skipTime + (iteration * 3) + stabilizationTime)
             {
                 this.LogInfo(string.Format($"{string.Empty} GetAvgDataFromTestConfigData Count Error [{_testConfigData.Count}]"));
                 return false;
@@ -937,24 +937,21 @@ namespace IXVEVO.Valvara.AutoOverclockingModule.ViewModels
                 // overlap.
                 Task.Factory.StartNew(async () =>
                 {
-                    // The history is capped at maxHistory entries, which is ten minutes at one
-                    // sample per second, by dropping the oldest entry.
-                    if (HistoryCollection.Count == maxHistory)
-                    {
-                        HistoryCollection.RemoveAt(0);
-                    }
-
                     decimal value = Number.ZeroValue;
                     TestConfigStruct testConfigData = new TestConfigStruct();
 
                     // The new sample starts as a copy of the previous one. A failed sensor read,
                     // which returns MinusOne, then repeats the last good value instead of plotting
-                    // 0.
-                    if (HistoryCollection.Count > 0)
+                    // 0. The lists are only touched under the history lock, because the tasks can
+                    // overlap.
+                    lock (_historyLock)
                     {
-                        testConfigData.VoltageValue = HistoryCollection.Last().VoltageValue;
-                        testConfigData.FrequencyValue = HistoryCollection.Last().FrequencyValue;
-                        testConfigData.TempratureValue = HistoryCollection.Last().TempratureValue;
+                        if (HistoryCollection.Count > 0)
+                        {
+                            testConfigData.VoltageValue = HistoryCollection.Last().VoltageValue;
+                            testConfigData.FrequencyValue = HistoryCollection.Last().FrequencyValue;
+                            testConfigData.TempratureValue = HistoryCollection.Last().TempratureValue;
+                        }
                     }
 
                     if (ocuvView == OCUVGUIView.MSR)
@@ -985,14 +982,24 @@ namespace IXVEVO.Valvara.AutoOverclockingModule.ViewModels
                         testConfigData = await GetBIOSMonitorValueToView((uint)ResolutionID.MontioringID);
                     }
 
-                    HistoryCollection.Add(testConfigData);
-
-                    // Samples are only collected for averaging while the stress test runs, so the
-                    // sample indexes used in GetAvgDataFromTestConfigData count from the test
-                    // start.
-                    if (testConfig.isItrunning())
+                    lock (_historyLock)
                     {
-                        _testConfigData.Add(testConfigData);
+                        // The history is capped at maxHistory entries, which is ten minutes at one
+                        // sample per second, by dropping the oldest entry.
+                        if (HistoryCollection.Count == maxHistory)
+                        {
+                            HistoryCollection.RemoveAt(0);
+                        }
+
+                        HistoryCollection.Add(testConfigData);
+
+                        // Samples are only collected for averaging while the stress test runs, so
+                        // the sample indexes used in GetAvgDataFromTestConfigData count from the
+                        // test start.
+                        if (testConfig.isItrunning())
+                        {
+                            _testConfigData.Add(testConfigData);
+                        }
                     }
                 });
             }
@@ -1146,6 +1153,7 @@ namespace IXVEVO.Valvara.AutoOverclockingModule.ViewModels
             // not insert OC or UV Data.
             if (Number.ZeroValue == customVoltage)
             {
+                ProgressText.MenuEnabled = false;
                 return;
             }
 

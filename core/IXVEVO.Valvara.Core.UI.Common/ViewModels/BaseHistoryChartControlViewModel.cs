@@ -13,7 +13,10 @@ namespace IXVEVO.Valvara.Core.UI.Common.ViewModels
     /// </summary>
     public class BaseHistoryChartControlViewModel : BindableBase
     {
-        private readonly object _historyLock = new object();
+        /// <summary>
+        /// The lock that guards <see cref="HistoryCollection"/>; whoever changes it holds this lock.
+        /// </summary>
+        protected readonly object _historyLock = new object();
         private ObservableCollection<TestConfigStruct> _historyCollection;
 
         /// <summary>
