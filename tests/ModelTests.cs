@@ -37,8 +37,8 @@ namespace IXVEVO.Valvara.AutoOverclockingModule.Tests
                     DeviceType.IceLakeUSkuOrg,
                     new List<PlatformInfo>
                     {
-                        new PlatformInfo { Cycle = PlatformCycle.Platform19C1, DetaileInfo = new PlatformDetailInfo { MinBIOSVer = "F.33", UndervoltingBIOS = "sp110185.exe", SSIDList = new[] { "8600", "8601" } } },
-                        new PlatformInfo { Cycle = PlatformCycle.Platform20C1, DetaileInfo = new PlatformDetailInfo { MinBIOSVer = "F.15", UndervoltingBIOS = "sp110184.exe", SSIDList = new[] { "8607", "8746" } } },
+                        new PlatformInfo { Cycle = PlatformCycle.Platform19C1, DetailInfo = new PlatformDetailInfo { MinBIOSVer = "F.33", UndervoltingBIOS = "sp110185.exe", SSIDList = new[] { "8600", "8601" } } },
+                        new PlatformInfo { Cycle = PlatformCycle.Platform20C1, DetailInfo = new PlatformDetailInfo { MinBIOSVer = "F.15", UndervoltingBIOS = "sp110184.exe", SSIDList = new[] { "8607", "8746" } } },
                     }
                 },
             };

@@ -42,7 +42,7 @@ namespace IXVEVO.Valvara.AutoOverclockingModule.Models
             List<PlatformInfo> cycles;
             if (!platforms.TryGetValue(deviceType, out cycles))
                 return null;
-            return cycles.FirstOrDefault(x => x.DetaileInfo.SSIDList.Contains(ssid))?.DetaileInfo.UndervoltingBIOS;
+            return cycles.FirstOrDefault(x => x.DetailInfo.SSIDList.Contains(ssid))?.DetailInfo.UndervoltingBIOS;
         }
 
         /// <inheritdoc/>

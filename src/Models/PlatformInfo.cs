@@ -21,7 +21,7 @@ namespace IXVEVO.Valvara.AutoOverclockingModule.Models
         public PlatformCycle Cycle { get; set; }
 
         /// <summary>Gets or sets the firmware facts.</summary>
-        public PlatformDetailInfo DetaileInfo { get; set; }
+        public PlatformDetailInfo DetailInfo { get; set; }
     }
 
     /// <summary>

@@ -47,7 +47,7 @@ namespace IXVEVO.Valvara.AutoOverclockingModule.ViewModels
         /// True from OnNavigatedTo until OnNavigatedFrom. Driver events that arrive while the page
         /// is not shown only hide the loading animation.
         /// </summary>
-        private bool isUnderVoltingActived = false;
+        private bool isUnderVoltingActive = false;
 
         public StartupSanityCheckControlViewModel SanityCheckVM { get; set; }
 
@@ -77,12 +77,12 @@ namespace IXVEVO.Valvara.AutoOverclockingModule.ViewModels
                         new PlatformInfo()
                         {
                             Cycle = PlatformCycle.Platform19C1 ,
-                            DetaileInfo = new PlatformDetailInfo{ MinBIOSVer = "F.33", UndervoltingBIOS ="https://ftp.vendor.example/pub/softpaq/sp110001-110500/sp110185.exe",SSIDList = new string[] {"8600","8601","8602","8605","8606"} }
+                            DetailInfo = new PlatformDetailInfo{ MinBIOSVer = "F.33", UndervoltingBIOS ="https://ftp.vendor.example/pub/softpaq/sp110001-110500/sp110185.exe",SSIDList = new string[] {"8600","8601","8602","8605","8606"} }
                         },
                         new PlatformInfo()
                         {
                             Cycle = PlatformCycle.Platform20C1 ,
-                            DetaileInfo = new PlatformDetailInfo{ MinBIOSVer = "F.15", UndervoltingBIOS ="https://ftp.vendor.example/pub/softpaq/sp110001-110500/sp110184.exe",SSIDList = new string[] {"8607","8746","8747","8749","874A"} }
+                            DetailInfo = new PlatformDetailInfo{ MinBIOSVer = "F.15", UndervoltingBIOS ="https://ftp.vendor.example/pub/softpaq/sp110001-110500/sp110184.exe",SSIDList = new string[] {"8607","8746","8747","8749","874A"} }
                         }
                     }
 	            },
@@ -93,12 +93,12 @@ namespace IXVEVO.Valvara.AutoOverclockingModule.ViewModels
                         new PlatformInfo()
                         {
                         Cycle = PlatformCycle.Platform19C1 ,
-                        DetaileInfo = new PlatformDetailInfo{ MinBIOSVer = "F.33", UndervoltingBIOS ="https://ftp.vendor.example/pub/softpaq/sp110001-110500/sp110185.exe",SSIDList = new string[] {"8603","8604"} }
+                        DetailInfo = new PlatformDetailInfo{ MinBIOSVer = "F.33", UndervoltingBIOS ="https://ftp.vendor.example/pub/softpaq/sp110001-110500/sp110185.exe",SSIDList = new string[] {"8603","8604"} }
                         },
                         new PlatformInfo()
                         {
                         Cycle = PlatformCycle.Platform20C1 ,
-                        DetaileInfo = new PlatformDetailInfo{ MinBIOSVer = "F.15", UndervoltingBIOS ="https://ftp.vendor.example/pub/softpaq/sp110001-110500/sp110184.exe",SSIDList = new string[] {"8748"} }
+                        DetailInfo = new PlatformDetailInfo{ MinBIOSVer = "F.15", UndervoltingBIOS ="https://ftp.vendor.example/pub/softpaq/sp110001-110500/sp110184.exe",SSIDList = new string[] {"8748"} }
                         }
                     }
                 },
@@ -109,7 +109,7 @@ namespace IXVEVO.Valvara.AutoOverclockingModule.ViewModels
                         new PlatformInfo()
                         {
                             Cycle = PlatformCycle.Platform20C1 ,
-                            DetaileInfo = new PlatformDetailInfo{ MinBIOSVer = "F.06", UndervoltingBIOS ="https://ftp.vendor.example/pub/softpaq/sp110001-110500/sp110270.exe",SSIDList = new string[] {"878A","878B","878C"} }
+                            DetailInfo = new PlatformDetailInfo{ MinBIOSVer = "F.06", UndervoltingBIOS ="https://ftp.vendor.example/pub/softpaq/sp110001-110500/sp110270.exe",SSIDList = new string[] {"878A","878B","878C"} }
                         }
                     }
                 }
@@ -129,11 +129,11 @@ namespace IXVEVO.Valvara.AutoOverclockingModule.ViewModels
             // Hidden on every event, even when the page is inactive, because detection has
             // finished either way.
             OCCLoadGifVisible = false;
-            if (!isUnderVoltingActived)
+            if (!isUnderVoltingActive)
                 return;
 
-            OCUVGUIView GUIView = _model.GetOCUVGUIView();
-            if (GUIView == OCUVGUIView.XTU3)
+            OCUVGUIView guiView = _model.GetOCUVGUIView();
+            if (guiView == OCUVGUIView.XTU3)
             {  
                 if (!DeviceLibSingletonModel.Instance.CheckXTUVersionSupport())
                 {
@@ -146,7 +146,7 @@ namespace IXVEVO.Valvara.AutoOverclockingModule.ViewModels
             }
 
             //检查UV页面应该看到内容
-            if (!_model.IsIntelOCSupport(GUIView))
+            if (!_model.IsIntelOCSupport(guiView))
             {
                 this.SanityCheckVM.ControlVisibility = Visibility.Visible;
                 return;
@@ -155,7 +155,7 @@ namespace IXVEVO.Valvara.AutoOverclockingModule.ViewModels
             // Set before the view-specific tweaks so OnNavigatedTo does not call this handler
             // again on later visits.
             isUndervoltingInited = true;
-            if (GUIView == OCUVGUIView.Bios)
+            if (guiView == OCUVGUIView.Bios)
             {
                 // Firmware-based undervolting hides the memory integrity menu.
                 MSFTMemoryIntegrity.MenuVisibility = false;
@@ -167,7 +167,7 @@ namespace IXVEVO.Valvara.AutoOverclockingModule.ViewModels
             // dispatcher. Only an OMENTAB-sourced event re-runs it. The MANUAL event raised from
             // OnNavigatedTo does not, which keeps the two methods from calling each other in a
             // loop.
-            System.Windows.Application.Current.Dispatcher.BeginInvoke(new System.Action(() =>
+            Application.Current.Dispatcher.BeginInvoke(new Action(() =>
             {
                 if (obj.EventSender==(uint)DriverDetectEvent.Source.OMENTAB)
                 {
@@ -205,7 +205,7 @@ namespace IXVEVO.Valvara.AutoOverclockingModule.ViewModels
                     MenuImagePressed = "/IXVEVO.Valvara.Core.UI.Common;component/Assets/ThirdMenu/icon_cpu_active@2x.png",
                     MenuGroupName = "AutoUnderVoltage",
                     MenuStyle = Application.Current.Resources["TopNavMenuButtonStyle"] as Style,
-                    MenuCommand = TopNamMenuClickCommand,
+                    MenuCommand = TopNavMenuClickCommand,
                     MenuData = TopNavMenu.UnderVoltage.ToString(),
                     MenuChecked = true,
                     MenuAutomationId="UndervoltingCpuTab"
@@ -217,7 +217,7 @@ namespace IXVEVO.Valvara.AutoOverclockingModule.ViewModels
                     MenuImagePressed = "/IXVEVO.Valvara.Core.UI.Common;component/Assets/ThirdMenu/icon_preset_active@2x.png",
                     MenuGroupName = "AutoUnderVoltage",
                     MenuStyle = Application.Current.Resources["TopNavMenuButtonStyle"] as Style,
-                    MenuCommand = TopNamMenuClickCommand,
+                    MenuCommand = TopNavMenuClickCommand,
                     MenuData = TopNavMenu.Preset.ToString(),
                     MenuAutomationId="UndervoltingPresetTab"
                 }
@@ -229,14 +229,14 @@ namespace IXVEVO.Valvara.AutoOverclockingModule.ViewModels
         /// Created lazily. GetTopNavMenuCollection reads this property inside the constructor,
         /// before any field initializer would otherwise matter.
         /// </summary>
-        public DelegateCommand<string> TopNamMenuClickCommand => _topNavMenuClickCommand ?? (_topNavMenuClickCommand = new DelegateCommand<string>(OnTopNavMenuClick));
+        public DelegateCommand<string> TopNavMenuClickCommand => _topNavMenuClickCommand ?? (_topNavMenuClickCommand = new DelegateCommand<string>(OnTopNavMenuClick));
 
         private DelegateCommand<string> _hyperlinkClickCommand;
         public DelegateCommand<string> HyperlinkClickCommand => _hyperlinkClickCommand ?? (_hyperlinkClickCommand = new DelegateCommand<string>(OnHyperlinkClick));
 
         private void OnHyperlinkClick(string obj)
         {
-            System.Diagnostics.Process.Start(new ProcessStartInfo(obj));
+            Process.Start(new ProcessStartInfo(obj));
         }
 
         private void OnTopNavMenuClick(string obj)
@@ -301,16 +301,15 @@ namespace IXVEVO.Valvara.AutoOverclockingModule.ViewModels
 
             bool ret = false;
             var version = ValvaraSMBiosHelper.BIOSVersion;
-            var platformInfo = _platformDict[DeviceModel.DeviceType].FirstOrDefault(x => x.DetaileInfo.SSIDList.Contains(DeviceModel.ThisSystemID));
+            var platformInfo = _platformDict[DeviceModel.DeviceType].FirstOrDefault(x => x.DetailInfo.SSIDList.Contains(DeviceModel.ThisSystemID));
 
             if (platformInfo == null || version.StartsWith("B"))
             {
-                ret = true;
-                return ret;
+                return true;
             }
-            string minVersion = platformInfo.DetaileInfo.MinBIOSVer;
+            string minVersion = platformInfo.DetailInfo.MinBIOSVer;
             if (!string.IsNullOrEmpty(version))
-                ret = string.Compare(version, minVersion, System.StringComparison.OrdinalIgnoreCase) >= 0;
+                ret = string.Compare(version, minVersion, StringComparison.OrdinalIgnoreCase) >= 0;
 
 
             return ret;
@@ -329,10 +328,10 @@ namespace IXVEVO.Valvara.AutoOverclockingModule.ViewModels
 
                 // The outdated-firmware check runs first, so the firmware is queried only on
                 // versions that pass.
-                var res = ExcuteBIOSWmiCommandAsync(131080, 48, 0, new byte[1], 4);
+                var res = ExecuteBIOSWmiCommand(131080, 48, 0, new byte[1], 4);
                 if (res == null)
                 {
-                    this.LogInfo($" WMI get NULL");
+                    this.LogInfo(" WMI get NULL");
                     return ret;
                 }
                 var returnCode = res["returnCode"].ToObject<int>();
@@ -342,30 +341,27 @@ namespace IXVEVO.Valvara.AutoOverclockingModule.ViewModels
                     return ret;
                 }
 
-                byte[] data = new byte[4];
                 // Assumes at least four returned bytes. Fewer makes the indexing below throw, and
                 // the catch reports WMINotReady.
-                data = res["returnData"].ToObject<byte[]>();
+                byte[] data = res["returnData"].ToObject<byte[]>();
                 this.LogInfo($" WMI Data {data[0]}|{data[1]}|{data[2]}|{data[3]}");
 
                 // A first byte of 1 is treated as the secure enclave being enabled, which blocks
                 // undervolting. Any other value passes.
                 if (1 == data[0])
                 {
-                    ret = BIOSCheckState.IntelSGXEnabled;
-                    return ret;
+                    return BIOSCheckState.IntelSGXEnabled;
                 }
             }
             catch (Exception re)
             {
-                this.LogError($" WMI exception " + re.Message);
+                this.LogError(" WMI exception " + re.Message);
                 return ret;
             }
-            ret = BIOSCheckState.BIOSCheckSuccess;
-            return ret;
+            return BIOSCheckState.BIOSCheckSuccess;
         }
 
-        private JObject ExcuteBIOSWmiCommandAsync(int cmd, int cmdType, int bufSize, byte[] inData, int outDataLength)
+        private JObject ExecuteBIOSWmiCommand(int cmd, int cmdType, int bufSize, byte[] inData, int outDataLength)
         {
             // The async call runs on the thread pool and the caller blocks on Result, so this
             // method is synchronous. Running inside Task.Run keeps the awaited continuation off
@@ -377,7 +373,7 @@ namespace IXVEVO.Valvara.AutoOverclockingModule.ViewModels
                 {
                     return await WMIHelper.ExecuteBiosWmiCommandAsync(cmd, cmdType, bufSize, inData, outDataLength);
                 }
-                catch (Exception re)
+                catch (Exception)
                 {
                     return null;
                 }
@@ -395,7 +391,7 @@ namespace IXVEVO.Valvara.AutoOverclockingModule.ViewModels
 
         public void OnNavigatedFrom(NavigationContext navigationContext)
         {
-            isUnderVoltingActived = false;
+            isUnderVoltingActive = false;
             // Publishing null clears the third-level menu when leaving the page.
             Mediator.EventAggregator.GetEvent<ThirdMenuChange>().Publish(null);
         }
@@ -412,7 +408,7 @@ namespace IXVEVO.Valvara.AutoOverclockingModule.ViewModels
         public void OnNavigatedTo(NavigationContext navigationContext)
         {          
             // Set before the driver check below, whose early return depends on this flag.
-            isUnderVoltingActived = true;
+            isUnderVoltingActive = true;
             SanityCheckUtilities.RunSanityCheck(SanityCheckVM);
             //如果驱动检查进程尚未执行完成则暂时不做下一步检查。
             if (!BaseDriverDetection.IsDriverCheckThreadRuning)
@@ -439,16 +435,16 @@ namespace IXVEVO.Valvara.AutoOverclockingModule.ViewModels
             var cpuvol = Math.Abs(_model.GetCurrentProfile().CoreVoltage * 1000);
             // The same id ties together the launch event, the custom dimension, the page view and
             // the offset event below.
-            string AnalyticsId = Guid.NewGuid().ToString();
+            string analyticsId = Guid.NewGuid().ToString();
 
-            _model.HPA_SetNewGAUIEvent(AnalyticsId, "Undervolting", "Launch", "Millivolts", (long)cpuvol);
+            _model.HPA_SetNewGAUIEvent(analyticsId, "Undervolting", "Launch", "Millivolts", (long)cpuvol);
 
             var pageName = "Undervolting";
-            BIOSCheckState BIOSState = GetBIOSState();
+            BIOSCheckState biosState = GetBIOSState();
             // Each visit shows only the panel of this visit's state.
             IsBIOSNotReady = false;
             IsWMINotReady = false;
-            switch (BIOSState)
+            switch (biosState)
             {
                 case BIOSCheckState.WMINotReady:
                     // The WMINotReady state sets IsBIOSNotReady, and the enclave state sets
@@ -465,8 +461,8 @@ namespace IXVEVO.Valvara.AutoOverclockingModule.ViewModels
                 default:
                     break;
             }
-            Analytics.SetCustomDimension(AnalyticsId, CustomDimension.AshSetting, "Undervolting", false);
-            Analytics.TrackView(AnalyticsId, "/" + pageName);
+            Analytics.SetCustomDimension(analyticsId, CustomDimension.AshSetting, "Undervolting", false);
+            Analytics.TrackView(analyticsId, "/" + pageName);
             VSAppCenterLogger.Instance.SendEvent("UIActivityEvent", "ViewData=" + pageName);
 
             // CreateSubKey opens the key or creates it. BIOSCheck is written as 1 for any failed
@@ -475,7 +471,7 @@ namespace IXVEVO.Valvara.AutoOverclockingModule.ViewModels
             {
                 using (var settingKEY = subKey.CreateSubKey("Profiles", true))
                 {
-                    if (BIOSState != BIOSCheckState.BIOSCheckSuccess)
+                    if (biosState != BIOSCheckState.BIOSCheckSuccess)
                     {
                         settingKEY.SetValue("BIOSCheck", 1, RegistryValueKind.DWord);
                         // Returning here skips the launch-offset event, so that event is only sent
@@ -489,7 +485,7 @@ namespace IXVEVO.Valvara.AutoOverclockingModule.ViewModels
                     }
                 }
             }
-            _model.HPA_SetNewGAUIEvent(AnalyticsId, "Undervolting", "VoltageOffset_atLaunch", "Millivolts", (long)cpuvol);
+            _model.HPA_SetNewGAUIEvent(analyticsId, "Undervolting", "VoltageOffset_atLaunch", "Millivolts", (long)cpuvol);
         }
 
         private enum BIOSCheckState
