@@ -43,7 +43,7 @@ namespace IXVEVO.Valvara.AutoOverclockingModule.Tests
 
             var result = Activator.CreateInstance(resultType);
             Assert.True((bool)Call(NewViewModel(samples), "GetAvgDataFromTestConfigData", result));
-            Assert.Equal(-4.0, (double)resultType.GetProperty("EnhTemprature").GetValue(result));
+            Assert.Equal(-4.0, (double)resultType.GetProperty("EnhTemperature").GetValue(result));
             Assert.Equal(4.0, (double)resultType.GetProperty("MaxFrequency").GetValue(result));
             Assert.Equal(0.25, (double)resultType.GetProperty("EnhFrequency").GetValue(result), 6);
         }

@@ -60,7 +60,7 @@ namespace IXVEVO.Valvara.AutoOverclockingModule.ViewModels
         /// These are monitor IDs passed to the monitoring API, used as given.
         /// </summary>
         private const uint CPUUsage = 0;
-        private const uint CPUTemprature = 0xA1000001;
+        private const uint CPUTemperature = 0xA1000001;
         private const uint CPUCoreVoltage = 0xA5000004;
         private const uint CPUFrequency = 5;
 
@@ -84,27 +84,27 @@ namespace IXVEVO.Valvara.AutoOverclockingModule.ViewModels
         private ValvaraHsaClient _valvaraHsaClient;
 
         /// <summary>
-        /// Test item.
+        /// The stages of the stress test.
         /// </summary>
         private enum TestStage
         {
             /// <summary>
-            /// Gets or sets a value of test.
+            /// One core at the default voltage.
             /// </summary>
             OneCoreDefault,
 
             /// <summary>
-            /// Gets or sets a value of test.
+            /// One core at the user's offset.
             /// </summary>
             OneCoreCustom,
 
             /// <summary>
-            /// Gets or sets a value of test.
+            /// All cores at the default voltage.
             /// </summary>
             AllCoreDefault,
 
             /// <summary>
-            /// Gets or sets a value of test.
+            /// All cores at the user's offset.
             /// </summary>
             AllCoreCustom
         }
@@ -142,9 +142,9 @@ namespace IXVEVO.Valvara.AutoOverclockingModule.ViewModels
             public double MaxFrequency { get; set; }
 
             /// <summary>
-            /// Gets or sets a value of AvgTemprature.
+            /// Gets or sets a value of AvgTemperature.
             /// </summary>
-            public double AvgTemprature { get; set; }
+            public double AvgTemperature { get; set; }
 
             /// <summary>
             /// Gets or sets a value of EnhFrequency.
@@ -152,9 +152,9 @@ namespace IXVEVO.Valvara.AutoOverclockingModule.ViewModels
             public double EnhFrequency { get; set; }
 
             /// <summary>
-            /// Gets or sets a value of EnhTemprature.
+            /// Gets or sets a value of EnhTemperature.
             /// </summary>
-            public double EnhTemprature { get; set; }
+            public double EnhTemperature { get; set; }
 
             /// <summary>
             /// Gets or sets a value of DefFrequency.
@@ -162,9 +162,9 @@ namespace IXVEVO.Valvara.AutoOverclockingModule.ViewModels
             public double DefFrequency { get; set; }
 
             /// <summary>
-            /// Gets or sets a value of DefTemprature.
+            /// Gets or sets a value of DefTemperature.
             /// </summary>
-            public double DefTemprature { get; set; }
+            public double DefTemperature { get; set; }
         }
 
         /// <summary>
@@ -243,14 +243,14 @@ namespace IXVEVO.Valvara.AutoOverclockingModule.ViewModels
         /// <summary>
         /// stress call back method.
         /// </summary>
-        /// <param name="isRuningTest">bool value ( true = running, false = not running.</param>
-        /// <param name="progracess">int value.</param>
-        private void OnStressTestCallBack(bool isRuningTest, int progracess)
+        /// <param name="isRunningTest">bool value ( true = running, false = not running.</param>
+        /// <param name="percent">int value.</param>
+        private void OnStressTestCallBack(bool isRunningTest, int percent)
         {
             // The progress shown is derived from the number of running callbacks and is refreshed
             // every 30th call. For example, 30 calls give 10, 120 give 55, and 210 or more are
             // clamped to 100.
-            if (isRuningTest)
+            if (isRunningTest)
             {
                 progressCount++;
                 if (progressCount % 30 == 0)
@@ -286,7 +286,7 @@ namespace IXVEVO.Valvara.AutoOverclockingModule.ViewModels
                     new OCEvtStruct()
                     {
                         ocEvtEnum = BenchmarkEnum.BenchmarkComplete,
-                        ocEvtData = progracess,
+                        ocEvtData = percent,
                     });
                     ProgressText.MenuEnabled = false;
                     ProgressValue.MenuName = Number.HundredValue.ToString();
@@ -304,7 +304,7 @@ namespace IXVEVO.Valvara.AutoOverclockingModule.ViewModels
         /// </summary>
         private bool RunTestalgorithmV1(TestStage testStage)
         {
-            bool isFinshedTest = false;
+            bool isFinishedTest = false;
             switch (_testStage)
             {
                 case TestStage.OneCoreDefault:
@@ -318,7 +318,7 @@ namespace IXVEVO.Valvara.AutoOverclockingModule.ViewModels
                 case TestStage.OneCoreCustom:
                     // The offset is reset to 0 so the all-core run that starts next is a
                     // default-voltage baseline.
-                    SetInfoVoltageToHW(0);
+                    SetInfoVoltageToHW(Number.ZeroValue);
                     RunStressWithCoreNumber(Environment.ProcessorCount, testTime);
                     _testStage = TestStage.AllCoreDefault;
                     break;
@@ -334,14 +334,14 @@ namespace IXVEVO.Valvara.AutoOverclockingModule.ViewModels
                     // computed and the performance mode is restored.
                     testConfig.CPUStressExit();
                     SetBarChartDataToTestBarsCollection();
-                    isFinshedTest = true;
+                    isFinishedTest = true;
                     break;
 
                 default:
                     break;
             }
 
-            return isFinshedTest;
+            return isFinishedTest;
         }
 
         /// <summary>
@@ -355,7 +355,7 @@ namespace IXVEVO.Valvara.AutoOverclockingModule.ViewModels
         /// </summary>
         private bool RunTestalgorithmV2(TestStage testStage)
         {
-            bool isFinshedTest = false;
+            bool isFinishedTest = false;
             switch (_testStage)
             {
                 case TestStage.OneCoreDefault:
@@ -373,14 +373,14 @@ namespace IXVEVO.Valvara.AutoOverclockingModule.ViewModels
                     // The BIOS results include no default-versus-custom comparison, so only the
                     // averages and the offset are shown and saved.
                     SetBarChartDataToTestBarsCollectionBIOS();
-                    isFinshedTest = true;
+                    isFinishedTest = true;
                     break;
 
                 default:
                     break;
             }
 
-            return isFinshedTest;
+            return isFinishedTest;
         }
 
         /// <summary>
@@ -443,7 +443,7 @@ namespace IXVEVO.Valvara.AutoOverclockingModule.ViewModels
                 EnhanceResultCollection.Clear();
                 TestResultCollection.Clear();
 
-                TestResultCollection.Add(GetTestResultData(Resources.Text_Undervolting_Avg_Temp, resultDataset.AvgTemprature.ToString(), false, true));
+                TestResultCollection.Add(GetTestResultData(Resources.Text_Undervolting_Avg_Temp, resultDataset.AvgTemperature.ToString(), false, true));
                 TestResultCollection.Add(GetTestResultData(Resources.Text_Undervolting_Max_Freq, resultDataset.MaxFrequency.ToString("0.00", AutoOverclockingConsts.MathCultureInfo), false, true));
                 TestResultCollection.Add(GetTestResultData(Resources.Text_Undervolting_Avg_Voltage, resultDataset.AvgVoltage.ToString("0.00", AutoOverclockingConsts.MathCultureInfo), false, true));
 
@@ -453,10 +453,10 @@ namespace IXVEVO.Valvara.AutoOverclockingModule.ViewModels
                 EnhanceResultCollection.Add(GetTestResultData(Resources.Text_CoreVoltageOffset, enhanceData.CoreVoltage.ToString("0.000"), false, false));
                 EnhanceResultCollection.Add(GetTestResultData(Resources.Text_Undervolting_Estimated, string.Empty, false, false));
 
-                string strValue = resultDataset.EnhTemprature.ToString(AutoOverclockingConsts.MathCultureInfo);
+                string strValue = resultDataset.EnhTemperature.ToString(AutoOverclockingConsts.MathCultureInfo);
                 // Only positive values get a "+" sign. Negative values already carry "-", and zero
                 // is shown without a sign.
-                if (resultDataset.EnhTemprature > Number.ZeroValue)
+                if (resultDataset.EnhTemperature > Number.ZeroValue)
                 {
                     strValue = "+" + strValue;
                 }
@@ -464,7 +464,7 @@ namespace IXVEVO.Valvara.AutoOverclockingModule.ViewModels
                 PopupData data = GetTestResultData(Resources.Text_Undervolting_Avg_Temp, strValue, false, false);
                 // The default temperature is kept in MenuData as the baseline for the percentage
                 // in SetEnhanceDataToView.
-                data.PopupValue.MenuData = Math.Round(resultDataset.DefTemprature).ToString(AutoOverclockingConsts.MathCultureInfo);
+                data.PopupValue.MenuData = Math.Round(resultDataset.DefTemperature).ToString(AutoOverclockingConsts.MathCultureInfo);
                 EnhanceResultCollection.Add(data);
 
                 strValue = resultDataset.EnhFrequency.ToString("0.00", AutoOverclockingConsts.MathCultureInfo);
@@ -487,7 +487,7 @@ namespace IXVEVO.Valvara.AutoOverclockingModule.ViewModels
                 SetFlagsToDefault();
 
                 SetPerformanceModeBack();
-            }), Array.Empty<object>());
+            }));
         }
 
         /// <summary>
@@ -513,7 +513,7 @@ namespace IXVEVO.Valvara.AutoOverclockingModule.ViewModels
                 EnhanceResultCollection.Clear();
                 TestResultCollection.Clear();
 
-                TestResultCollection.Add(GetTestResultData(Resources.Text_Undervolting_Avg_Temp, resultDataset.AvgTemprature.ToString(), false, true));
+                TestResultCollection.Add(GetTestResultData(Resources.Text_Undervolting_Avg_Temp, resultDataset.AvgTemperature.ToString(), false, true));
                 TestResultCollection.Add(GetTestResultData(Resources.Text_Undervolting_Max_Freq, resultDataset.MaxFrequency.ToString("0.00", AutoOverclockingConsts.MathCultureInfo), false, true));
                 TestResultCollection.Add(GetTestResultData(Resources.Text_Undervolting_Avg_Voltage, resultDataset.AvgVoltage.ToString("0.00", AutoOverclockingConsts.MathCultureInfo), false, true));
 
@@ -532,7 +532,7 @@ namespace IXVEVO.Valvara.AutoOverclockingModule.ViewModels
                 SetFlagsToDefault();
 
                 SetPerformanceModeBack();
-            }), Array.Empty<object>());
+            }));
         }
 
         /// <summary>
@@ -634,9 +634,9 @@ namespace IXVEVO.Valvara.AutoOverclockingModule.ViewModels
         /// Get data bar chart struct data.
         /// </summary>
         /// <param name="keyString">info string.</param>
-        /// <param name="valueString">value sting.</param>
+        /// <param name="valueString">value string.</param>
         /// <param name="isUnderLineVisible">bool value : visible.</param>
-        /// <param name="isEnhanceVisible">bool value : Enhange visible.</param>
+        /// <param name="isEnhanceVisible">bool value : Enhance visible.</param>
         /// <returns>Popup data struct.</returns>
         private PopupData GetTestResultData(string keyString, string valueString, bool isUnderLineVisible, bool isEnhanceVisible)
         {
@@ -651,9 +651,9 @@ namespace IXVEVO.Valvara.AutoOverclockingModule.ViewModels
         /// <summary>
         /// Get Enhance data from registry.
         /// </summary>
-        /// <param name="enHancedata">Enhance date.</param>
-        /// <returns>bool, true: successful, flase: fair.</returns>
-        private bool ReadEnhanceDataFromRegistry(ObservableCollection<PopupData> enHancedata)
+        /// <param name="enhanceData">Enhance data.</param>
+        /// <returns>bool, true: successful, false: failed.</returns>
+        private bool ReadEnhanceDataFromRegistry(ObservableCollection<PopupData> enhanceData)
         {
             bool isSuccess = false;
             using (RegistryKey key = Registry.CurrentUser.CreateSubKey("SOFTWARE\\IXVEVO\\VALVARA Ally\\UnderVolting", true))
@@ -666,14 +666,14 @@ namespace IXVEVO.Valvara.AutoOverclockingModule.ViewModels
                 {
                     this.LogInfo(" ReadEnhanceDataFromRegistry [Null]");
 
-                    enHancedata.Add(GetTestResultData(NAString, string.Empty, false, false)); // Current Time
-                    enHancedata.Add(GetTestResultData(Resources.Text_CoreVoltageOffset, NAString, false, false));
+                    enhanceData.Add(GetTestResultData(NAString, string.Empty, false, false)); // Current Time
+                    enhanceData.Add(GetTestResultData(Resources.Text_CoreVoltageOffset, NAString, false, false));
 
                     if (_model.GetOCUVGUIView() == OCUVGUIView.MSR)
                     {
-                        enHancedata.Add(GetTestResultData(Resources.Text_Undervolting_Estimated, string.Empty, false, false));
-                        enHancedata.Add(GetTestResultData(Resources.Text_Undervolting_Avg_Temp, NAString, false, false));
-                        enHancedata.Add(GetTestResultData(Resources.Text_Undervolting_Max_Freq, NAString, false, false));
+                        enhanceData.Add(GetTestResultData(Resources.Text_Undervolting_Estimated, string.Empty, false, false));
+                        enhanceData.Add(GetTestResultData(Resources.Text_Undervolting_Avg_Temp, NAString, false, false));
+                        enhanceData.Add(GetTestResultData(Resources.Text_Undervolting_Max_Freq, NAString, false, false));
                     }
                 }
                 else
@@ -681,15 +681,15 @@ namespace IXVEVO.Valvara.AutoOverclockingModule.ViewModels
                     // "T" is stored in the fixed DateTimeFormat, so it must be parsed with that
                     // same format.
                     DateTime parseTime = DateTime.ParseExact(subkey.GetValue("T").ToString(), DateTimeFormat, CultureInfo.InvariantCulture);
-                    enHancedata.Add(GetTestResultData(parseTime.ToShortDateString() + " " + parseTime.ToShortTimeString(), string.Empty, false, false)); // Current Time
+                    enhanceData.Add(GetTestResultData(parseTime.ToShortDateString() + " " + parseTime.ToShortTimeString(), string.Empty, false, false)); // Current Time
 
-                    enHancedata.Add(GetTestResultData(Resources.Text_CoreVoltageOffset, subkey.GetValue("O").ToString(), false, false));
+                    enhanceData.Add(GetTestResultData(Resources.Text_CoreVoltageOffset, subkey.GetValue("O").ToString(), false, false));
 
                     // The improvement rows exist only for MSR results saved with "ET". If they are
                     // missing, the method returns false and the constructor skips the colouring.
                     if (_model.GetOCUVGUIView() == OCUVGUIView.MSR && subkey.GetValue("ET") != null)
                     {
-                        enHancedata.Add(GetTestResultData(Resources.Text_Undervolting_Estimated, string.Empty, false, false));
+                        enhanceData.Add(GetTestResultData(Resources.Text_Undervolting_Estimated, string.Empty, false, false));
 
                         //// temprater.
                         double enhTemp = _model.GetStringToDouble(subkey.GetValue("ET").ToString());
@@ -701,7 +701,7 @@ namespace IXVEVO.Valvara.AutoOverclockingModule.ViewModels
 
                         PopupData data1 = GetTestResultData(Resources.Text_Undervolting_Avg_Temp, strValue, false, false);
                         data1.PopupValue.MenuData = subkey.GetValue("DEFT").ToString();
-                        enHancedata.Add(data1);
+                        enhanceData.Add(data1);
 
                         //// frequency.
                         double enhFreq = _model.GetStringToDouble(subkey.GetValue("EF").ToString());
@@ -713,7 +713,7 @@ namespace IXVEVO.Valvara.AutoOverclockingModule.ViewModels
 
                         PopupData data2 = GetTestResultData(Resources.Text_Undervolting_Max_Freq, strValue, false, false);
                         data2.PopupValue.MenuData = subkey.GetValue("DEFF").ToString();
-                        enHancedata.Add(data2);
+                        enhanceData.Add(data2);
 
                         // Success requires the improvement rows. A BIOS result therefore always
                         // reads as unsuccessful here.
@@ -731,7 +731,7 @@ namespace IXVEVO.Valvara.AutoOverclockingModule.ViewModels
         /// Get Data from registry for view.
         /// </summary>
         /// <param name="data"> Data to view.</param>
-        /// <returns>bool, true: successful, flase: fair.</returns>
+        /// <returns>bool, true: successful, false: failed.</returns>
         private bool ReadTestDataFromRegistry(ObservableCollection<PopupData> data)
         {
             bool isSuccess = false;
@@ -801,10 +801,10 @@ namespace IXVEVO.Valvara.AutoOverclockingModule.ViewModels
         /// Get avg and other data directly from test data.
         /// </summary>
         /// <param name="resultDataSet">result dataset.</param>
-        /// <returns>bool , true sucessful, false fail.</returns>
+        /// <returns>bool , true successful, false fail.</returns>
         private bool GetAvgDataFromTestConfigDataBIOS(ResultDataSet resultDataSet)
         {
-            this.LogInfo(string.Format($"Get Data Count [{_testConfigData.Count}]"));
+            this.LogInfo($"Get Data Count [{_testConfigData.Count}]");
 
             decimal totalV = 0;
             decimal totalT = 0;
@@ -818,7 +818,7 @@ namespace IXVEVO.Valvara.AutoOverclockingModule.ViewModels
             // This averages every collected sample across both runs. With no samples, the decimal
             // division throws.
             resultDataSet.AvgVoltage = (double)(totalV / _testConfigData.Count);
-            resultDataSet.AvgTemprature = Math.Round((double)(totalT / _testConfigData.Count));
+            resultDataSet.AvgTemperature = Math.Round((double)(totalT / _testConfigData.Count));
             // Max throws on an empty list.
             resultDataSet.MaxFrequency = (double)_testConfigData.Max(x => x.FrequencyValue);
 
@@ -829,7 +829,7 @@ namespace IXVEVO.Valvara.AutoOverclockingModule.ViewModels
         /// Get avg and other data from test data.
         /// </summary>
         /// <param name="resultDataSet">result dataset.</param>
-        /// <returns>bool , true sucessful, false fail.</returns>
+        /// <returns>bool , true successful, false fail.</returns>
         private bool GetAvgDataFromTestConfigData(ResultDataSet resultDataSet)
         {
             // Samples arrive about once a second and are only collected while a stress run is
@@ -849,7 +849,7 @@ namespace IXVEVO.Valvara.AutoOverclockingModule.ViewModels
             }
             else if (_testConfigData.Count < skipTime + (iteration * 3) + stabilizationTime)
             {
-                this.LogInfo(string.Format($"{string.Empty} GetAvgDataFromTestConfigData Count Error [{_testConfigData.Count}]"));
+                this.LogInfo($" GetAvgDataFromTestConfigData Count Error [{_testConfigData.Count}]");
                 return false;
             }
 
@@ -872,12 +872,12 @@ namespace IXVEVO.Valvara.AutoOverclockingModule.ViewModels
                 cusT += (double)item.TempratureValue;
             }
             resultDataSet.AvgVoltage = resultDataSet.AvgVoltage / stabilizationTime;
-            resultDataSet.AvgTemprature = Math.Round(cusT / stabilizationTime);
-            resultDataSet.DefTemprature = defT / stabilizationTime;
+            resultDataSet.AvgTemperature = Math.Round(cusT / stabilizationTime);
+            resultDataSet.DefTemperature = defT / stabilizationTime;
             // The temperature improvement is custom minus default, so a negative value means the
             // custom offset ran cooler. For example, a 62 °C default and a 58 °C custom average
             // give -4.
-            resultDataSet.EnhTemprature = Math.Round(resultDataSet.AvgTemprature - resultDataSet.DefTemprature);
+            resultDataSet.EnhTemperature = Math.Round(resultDataSet.AvgTemperature - resultDataSet.DefTemperature);
 
             // The two accumulators are reused for frequency totals here, so they must be reset
             // first.
@@ -968,7 +968,7 @@ namespace IXVEVO.Valvara.AutoOverclockingModule.ViewModels
                             testConfigData.FrequencyValue = value;
                         }
 
-                        value = await GetXTUMonitorValue(CPUTemprature, (int)RtIdxEnum.CpuTemp);
+                        value = await GetXTUMonitorValue(CPUTemperature, (int)RtIdxEnum.CpuTemp);
 
                         if (value != Number.MinusOne)
                         {
@@ -1012,9 +1012,9 @@ namespace IXVEVO.Valvara.AutoOverclockingModule.ViewModels
         /// <returns>return real time data value.</returns>
         private async Task<TestConfigStruct> GetBIOSMonitorValueToView(uint biosMonitorID)
         {
-            List<decimal> getBIOSSensorValues = await _model.IntelOCGetValue(biosMonitorID);
+            List<decimal> biosSensorValues = await _model.IntelOCGetValue(biosMonitorID);
 
-            TestConfigStruct revInfo = new TestConfigStruct()
+            TestConfigStruct sensorInfo = new TestConfigStruct()
             {
                 TempratureValue = Number.ZeroValue,
                 FrequencyValue = Number.ZeroValue,
@@ -1025,29 +1025,29 @@ namespace IXVEVO.Valvara.AutoOverclockingModule.ViewModels
             // 0 if the text does not parse.
             if (decimal.TryParse(await SystemPerformanceHelper.GetTemperature(ValvaraHsaConsts.SystemType.CPU), out decimal value))
             {
-                revInfo.TempratureValue = value;
+                sensorInfo.TempratureValue = value;
             }
 
-            if (Number.MinusOne != getBIOSSensorValues[(int)GetBIOSSensorValueEnum.Resolution])
+            if (Number.MinusOne != biosSensorValues[(int)GetBIOSSensorValueEnum.Resolution])
             {
                 // The raw frequency reading is divided by 1000 to get GHz. For example, 4500
                 // becomes 4.5.
-                revInfo.FrequencyValue = getBIOSSensorValues[(int)GetBIOSSensorValueEnum.Resolution] / 1000m;
+                sensorInfo.FrequencyValue = biosSensorValues[(int)GetBIOSSensorValueEnum.Resolution] / 1000m;
             }
 
-            if (Number.MinusOne != getBIOSSensorValues[(int)GetBIOSSensorValueEnum.Voltage])
+            if (Number.MinusOne != biosSensorValues[(int)GetBIOSSensorValueEnum.Voltage])
             {
                 // The raw voltage reading is divided by 100000 to get volts. For example, 112000
                 // becomes 1.12.
-                revInfo.VoltageValue = getBIOSSensorValues[(int)GetBIOSSensorValueEnum.Voltage] / 100000m;
+                sensorInfo.VoltageValue = biosSensorValues[(int)GetBIOSSensorValueEnum.Voltage] / 100000m;
             }
 
             // Set view data
-            RealTimeCollection[(int)RtIdxEnum.CpuTemp].ValueString.MenuName = revInfo.TempratureValue.ToString();
-            RealTimeCollection[(int)RtIdxEnum.CpuSpeed].ValueString.MenuName = revInfo.FrequencyValue.ToString("0.00");
-            RealTimeCollection[(int)RtIdxEnum.CpuVoltage].ValueString.MenuName = revInfo.VoltageValue.ToString("0.00");
+            RealTimeCollection[(int)RtIdxEnum.CpuTemp].ValueString.MenuName = sensorInfo.TempratureValue.ToString();
+            RealTimeCollection[(int)RtIdxEnum.CpuSpeed].ValueString.MenuName = sensorInfo.FrequencyValue.ToString("0.00");
+            RealTimeCollection[(int)RtIdxEnum.CpuVoltage].ValueString.MenuName = sensorInfo.VoltageValue.ToString("0.00");
 
-            return revInfo;
+            return sensorInfo;
         }
 
         /// <summary>
@@ -1064,13 +1064,13 @@ namespace IXVEVO.Valvara.AutoOverclockingModule.ViewModels
                 return Number.MinusOne;
             }
 
-            var getXTUSensorValue = await _model.IntelOCGetValue(xtuMonitorID);
-            if (getXTUSensorValue == null || getXTUSensorValue.Count == 0)
+            var xtuSensorValues = await _model.IntelOCGetValue(xtuMonitorID);
+            if (xtuSensorValues == null || xtuSensorValues.Count == 0)
             {
                 return Number.MinusOne;
             }
 
-            decimal value = getXTUSensorValue.First();
+            decimal value = xtuSensorValues.First();
             if (value < Number.ZeroValue)
             {
                 return Number.MinusOne;
@@ -1132,7 +1132,7 @@ namespace IXVEVO.Valvara.AutoOverclockingModule.ViewModels
             };
         }
 
-        #region PubicMethod
+        #region PublicMethod
 
         /// <summary>
         /// Start to run test.
