@@ -23,11 +23,11 @@ namespace IXVEVO.Valvara.AutoOverclockingModule
             var feature = string.Empty;
             var analyticFeature = string.Empty;
 
-            var RegionManager = containerProvider.Resolve<IRegionManager>();
+            var regionManager = containerProvider.Resolve<IRegionManager>();
 
             // Views added here take their class name as view name, so they can be found by that
             // name later.
-            var region = RegionManager.Regions["EntireRegion"];
+            var region = regionManager.Regions["EntireRegion"];
             if (region != null)
             {
                 region.Add(new AutoOverclockingConfirmOCControl(), nameof(AutoOverclockingConfirmOCControl));
@@ -36,24 +36,24 @@ namespace IXVEVO.Valvara.AutoOverclockingModule
             }
 
             // Only the undervolting branch reads this value.
-            var mViewAvalible = GetOCUVViewInModule();
+            var availableView = GetOCUVViewInModule();
             // Without the CoolerBooster chipset the module shows undervolting screens; with it,
             // overclocking screens.
             if (!DeviceModel.Instance.IsOverclockingChipsetAvailable(Core.Common.Models.ChipsetType.CoolerBooster))
             {
-                RegionManager.RegisterViewWithRegion("FeatureRegion", typeof(AutoUnderVoltageControl));
+                regionManager.RegisterViewWithRegion("FeatureRegion", typeof(AutoUnderVoltageControl));
 
-                if (mViewAvalible == OCUVGUIView.UVWithoutVBS_Customer || mViewAvalible == OCUVGUIView.UVWithoutVBS_Technology)
-                    RegionManager.RegisterViewWithRegion("OCMainContentRegion", typeof(AutoUnderVoltageMainControl));
-                else if (mViewAvalible == OCUVGUIView.UVWithVBS_Technology)
-                    RegionManager.RegisterViewWithRegion("OCMainContentRegion", typeof(AutoUnderVoltageMainBIOSControl));
+                if (availableView == OCUVGUIView.UVWithoutVBS_Customer || availableView == OCUVGUIView.UVWithoutVBS_Technology)
+                    regionManager.RegisterViewWithRegion("OCMainContentRegion", typeof(AutoUnderVoltageMainControl));
+                else if (availableView == OCUVGUIView.UVWithVBS_Technology)
+                    regionManager.RegisterViewWithRegion("OCMainContentRegion", typeof(AutoUnderVoltageMainBIOSControl));
 
                 if (region != null)
                 {
                     // Each view gets the test mask that its main control opens: the VBS view, whose
                     // main control is the BIOS one, gets the BIOS mask; the Customer and Technology
                     // views get the plain mask.
-                    if (mViewAvalible == OCUVGUIView.UVWithVBS_Technology)
+                    if (availableView == OCUVGUIView.UVWithVBS_Technology)
                         region.Add(new UnderVoltageTestMaskBIOS(), nameof(UnderVoltageTestMaskBIOS));
                     else
                         region.Add(new UnderVoltageTestMask(), nameof(UnderVoltageTestMask));
@@ -72,20 +72,20 @@ namespace IXVEVO.Valvara.AutoOverclockingModule
                     region.Add(new AutoOverclockingBenchmarkProgress(), nameof(AutoOverclockingBenchmarkProgress));
                 }
 
-                RegionManager.RegisterViewWithRegion("FeatureRegion", typeof(AutoOverclockingControl));
-                RegionManager.RegisterViewWithRegion("FeatureRegion", typeof(AutoOverclockingGettingStartControl));
+                regionManager.RegisterViewWithRegion("FeatureRegion", typeof(AutoOverclockingControl));
+                regionManager.RegisterViewWithRegion("FeatureRegion", typeof(AutoOverclockingGettingStartControl));
 
-                RegionManager.RegisterViewWithRegion("SettingInfoRegion", typeof(CPUCustomControl));
-                RegionManager.RegisterViewWithRegion("SettingInfoRegion", typeof(CPUInfoControl));
+                regionManager.RegisterViewWithRegion("SettingInfoRegion", typeof(CPUCustomControl));
+                regionManager.RegisterViewWithRegion("SettingInfoRegion", typeof(CPUInfoControl));
 
-                RegionManager.RegisterViewWithRegion("OCMainContentRegion", typeof(AutoOverclockingCpuControl));
-                RegionManager.RegisterViewWithRegion("OCMainContentRegion", typeof(AutoOverclockingMemoryControl));
+                regionManager.RegisterViewWithRegion("OCMainContentRegion", typeof(AutoOverclockingCpuControl));
+                regionManager.RegisterViewWithRegion("OCMainContentRegion", typeof(AutoOverclockingMemoryControl));
 
                 analyticFeature = "Intelligent_OC";
                 // Logs the class name, AutoOverclockingModule, rather than a feature word.
                 feature = this.GetType().Name;
             }
-            RegionManager.RegisterViewWithRegion("OCMainContentRegion", typeof(AutoOverclockingPresetControl));
+            regionManager.RegisterViewWithRegion("OCMainContentRegion", typeof(AutoOverclockingPresetControl));
 
             // Both branches assign these strings, so neither is empty here.
             Analytics.AddToLoadedModules(analyticFeature);
@@ -104,7 +104,7 @@ namespace IXVEVO.Valvara.AutoOverclockingModule
         /// </summary>
         private OCUVGUIView GetOCUVViewInModule()
         {
-            var mView = OCUVGUIView.UVWithoutVBS_Customer;
+            var view = OCUVGUIView.UVWithoutVBS_Customer;
 
             SSIDInfo ssidInfo = DeviceModel.ValvaraPlatform.ProductNum.FirstOrDefault(x => x.SSID.Equals(DeviceModel.ThisSystemID));
             // A feature counts if either this system's SSID entry or the platform-wide list names
@@ -112,19 +112,19 @@ namespace IXVEVO.Valvara.AutoOverclockingModule
             if ((ssidInfo.PlugAbleFeatures != null && ssidInfo.PlugAbleFeatures.Contains(DeviceEnums.DeviceFeature.UAS.ToString()))
                 || DeviceModel.ValvaraPlatform.Feature.Contains(DeviceEnums.DeviceFeature.UAS.ToString()))
             {
-                mView = OCUVGUIView.UVWithoutVBS_Technology;
+                view = OCUVGUIView.UVWithoutVBS_Technology;
                 if (UtilitySingleton.Instance.IsVBSEnable)
-                    mView = OCUVGUIView.UVWithVBS_Technology;
+                    view = OCUVGUIView.UVWithVBS_Technology;
             }
 
             // This check runs after UAS, so MSS overrides its result.
             if ((ssidInfo.PlugAbleFeatures != null && ssidInfo.PlugAbleFeatures.Contains(DeviceEnums.DeviceFeature.MSS.ToString()))
                 || DeviceModel.ValvaraPlatform.Feature.Contains(DeviceEnums.DeviceFeature.MSS.ToString()))
             {
-                mView = OCUVGUIView.UVWithVBS_Technology;
+                view = OCUVGUIView.UVWithVBS_Technology;
             }
 
-            return mView;
+            return view;
         }
     }
 }

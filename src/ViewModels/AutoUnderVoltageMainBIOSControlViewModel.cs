@@ -78,16 +78,16 @@ namespace IXVEVO.Valvara.AutoOverclockingModule.ViewModels
                 // asks nothing.
                 if (_isUndervoltingEnable && value == !_isUndervoltingEnable && currentProfile.CoreVoltage != 0)
                 {
-                    NavigationParameters bp = new NavigationParameters();
-                    EntireViewParameter cp = new EntireViewParameter(ButtonActionEventHandler);
+                    NavigationParameters navigationParameters = new NavigationParameters();
+                    EntireViewParameter callbackParameter = new EntireViewParameter(ButtonActionEventHandler);
 
-                    bp.Add("CallbackParameter", cp);
-                    bp.Add("AutoOverclockingConfirmOCControl", "AutoUnderVoltageMainBIOSControl");
+                    navigationParameters.Add("CallbackParameter", callbackParameter);
+                    navigationParameters.Add("AutoOverclockingConfirmOCControl", "AutoUnderVoltageMainBIOSControl");
                     // The requested value ("False") is passed as a parameter key. The confirm view
                     // receives this control's region name under the key above.
-                    bp.Add(value.ToString(), 0);
+                    navigationParameters.Add(value.ToString(), 0);
 
-                    _regionManager.RequestNavigate("EntireRegion", "AutoOverclockingConfirmOCControl", bp);
+                    _regionManager.RequestNavigate("EntireRegion", "AutoOverclockingConfirmOCControl", navigationParameters);
                 }
 
                 SetProperty(ref _isUndervoltingEnable, value);

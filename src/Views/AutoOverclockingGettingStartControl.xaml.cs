@@ -1,9 +1,11 @@
+using System.Windows.Controls;
+
 namespace IXVEVO.Valvara.AutoOverclockingModule.Views
 {
     /// <summary>
     /// Interaction logic for AutoOverclockingGettingStartControl.xaml
     /// </summary>
-    public partial class AutoOverclockingGettingStartControl : global::System.Windows.Controls.UserControl
+    public partial class AutoOverclockingGettingStartControl : UserControl
     {
         /// <summary>
         /// Registered with FeatureRegion after AutoOverclockingControl, only on overclocking
